@@ -92,7 +92,7 @@ public static class Program
         StringBuilder s = new StringBuilder();
         s.Append("scene " + Engine.sceneName + (Time.timeScale == 0 ? ", paused" : ", running") + ", cursor " + Cursor.lockState);
         s.Append(", buttons: " + string.Join(" ", Object.FindObjectsOfType<Button>().Select(b => b.gameObject.name)));
-        foreach (TextMeshProUGUI t in Object.FindObjectsOfType<TextMeshProUGUI>()) { s.Append("\n" + t.gameObject.name + ": \"" + t.text + "\""); }
+        foreach (TextMeshProUGUI t in Object.FindObjectsOfType<TextMeshProUGUI>()) { s.Append("\n" + t.gameObject.name + ": \"" + t.text + "\" in " + t.color); }
         foreach (TMP_InputField f in Object.FindObjectsOfType<TMP_InputField>()) { s.Append("\n" + f.gameObject.name + " field: \"" + f.text + "\""); }
         GameObject player = GameObject.Find("Player");
         if (player == null) { return s.ToString(); }

@@ -64,10 +64,11 @@ public static class Scenes
         manager.AddComponent<EscapeManager>().Set("escapeMenu", escapeMenu);
         manager.AddComponent<ZALVATOHelper>();
 
-        // The HUD: the scan cursor and the compass.
+        // The HUD: the scan cursor, the compass and the toasts at the bottom.
         GameObject hud = new GameObject("HUD", typeof(Canvas), typeof(HideOnPause));
         Place(new GameObject("Cursor", typeof(RectTransform), typeof(UpdateCursorSize)), hud, 0, 0, 0);
         Place(new GameObject("Compass", typeof(RawImage)), hud, 0, 0, 0).AddComponent<IsCompass>().Set("player", player.transform);
+        Place(new GameObject("Toast", typeof(TextMeshProUGUI), typeof(ToastManager)), hud, 0, -0.9f, 0);
 
         // The level. Blocks have a blank 150x150 texture, a 3x3 atlas of 50-pixel cells.
         Place(new GameObject("Floor", typeof(BoxCollider)), null, 0, -0.5f, 14, 12, 1, 52);
