@@ -27,8 +27,8 @@ public class DrawColors : MonoBehaviour
     }
 
     /// <summary>
-    /// The checks below use return rather than continue, so one unpaintable hit drops every
-    /// remaining hit in the same event.
+    /// Each check below skips its own hit alone, so one unpaintable hit leaves the other hits in
+    /// the same event to be painted.
     /// </summary>
     private void _OnDrawPoints(DrawEvent drawEvent)
     {
@@ -41,22 +41,22 @@ public class DrawColors : MonoBehaviour
             if (rend == null)
             {
                 Debug.Log("No renderer");
-                return;
+                continue;
             }
             if (rend.sharedMaterial == null)
             {
                 Debug.Log("No shared material");
-                return;
+                continue;
             }
             if (meshCollider == null)
             {
                 Debug.Log("No mesh collider");
-                return;
+                continue;
             }
             if (rend.sharedMaterial.mainTexture == null)
             {
                 Debug.Log("No main texture");
-                return;
+                continue;
             }
 
             // rend.material creates a per-object copy of the material, so painting does not change
