@@ -66,10 +66,8 @@ public class CastRays : MonoBehaviour
                 var theta = UnityEngine.Random.Range(0f, 1f) * 2 * Mathf.PI;
                 target.x = r * Mathf.Cos(theta);
                 target.y = r * Mathf.Sin(theta);
-                // The direction is multiplied by distance, but Physics.Raycast is called without a
-                // maxDistance, so its reach is unlimited.
                 Vector3 rayDir = RayOrigin.TransformDirection(target) * distance;
-                if (Physics.Raycast(RayOrigin.position, rayDir, out RaycastHit hit))
+                if (Physics.Raycast(RayOrigin.position, rayDir, out RaycastHit hit, distance))
                 {
                     Debug.DrawRay(RayOrigin.position, rayDir, Color.red);
                     if (hit.collider.tag == "Drawable")
