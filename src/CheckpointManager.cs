@@ -16,6 +16,7 @@ public class CheckpointManager : MonoBehaviour {
         subSNC = EventBus.Subscribe<SetNewCheckpoint>(_OnNewCheckpointSet);
         //set the first checkpoint as the player spawn
         currCheckpointPos = gameObject.transform.position;
+        currCheckpointRot = gameObject.transform.rotation;
     }
 	
 
