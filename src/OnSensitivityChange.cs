@@ -16,9 +16,10 @@ public class OnSensitivityChange : MonoBehaviour
         input.onEndEdit.AddListener(InputSensitivityChanged);
         slider.onValueChanged.AddListener(SensitivityChanged);
 
-        // The text is shown without notifying, which avoids calling back into the parse handler;
-        // the slider's value is left as set in the scene.
+        // The text and the slider are set without notifying, which avoids calling back into the
+        // handlers; both show the sensitivity in force, not the values set in the scene.
         input.SetTextWithoutNotify(GameUtilities.MouseSensitivity.ToString("0.00"));
+        slider.SetValueWithoutNotify(GameUtilities.MouseSensitivity);
     }
 
     private void SensitivityChanged(float newSensitivity)
