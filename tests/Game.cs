@@ -16,5 +16,30 @@ static class Game
         foreach (string command in commands) { Xunit.Assert.Null(Program.Run(command)); }
     }
 
+    /// <summary>What the game wrote (sounds, log lines) while the commands played.</summary>
+    public static string Said(params string[] commands)
+    {
+        System.IO.TextWriter was = System.Console.Out;
+        System.IO.StringWriter said = new System.IO.StringWriter();
+        System.Console.SetOut(said);
+        try { Run(commands); }
+        finally { System.Console.SetOut(was); }
+        return said.ToString();
+    }
+
+    /// <summary>The numbers to one decimal, as the frame step leaves them a little off.</summary>
+    public static string Near(params float[] values)
+        => string.Join(" ", System.Linq.Enumerable.Select(values, v => (System.MathF.Round(v, 1) + 0f).ToString(System.Globalization.CultureInfo.InvariantCulture)));
+
     public static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
+
+    public static Transform Player => GameObject.Find("Player").transform;
+    public static string Toast => Find<TMPro.TextMeshProUGUI>("Toast").text;
+
+    /// <summary>Sets the player down at a point of the lane, at rest, to try the part ahead of it.</summary>
+    public static void Put(float x, float z)
+    {
+        Player.position = new Vector3(x, 1, z);
+        Find<Rigidbody>("Player").velocity = Vector3.zero;
+    }
 }

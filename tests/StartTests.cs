@@ -14,4 +14,12 @@ public class StartTests
         Assert.Equal("GameScene", Engine.sceneName);
         Assert.Equal("Player", GameObject.Find("Player").tag);
     }
+
+    [Fact]
+    public void ALineThatCantBeReadIsSaidAndPlaysNothing()
+    {
+        Program.Open("GameScene");
+        Assert.StartsWith("Can't read \"hold W\"", Program.Run("hold W"));
+        Assert.Equal(new Vector3(0, 1, 0), GameObject.Find("Player").transform.position);
+    }
 }
