@@ -47,6 +47,14 @@ public class ScanTests
     }
 
     [Fact]
+    public void NoHintShowsOnceThePlayerMovedAndScrolled()
+    {
+        Game.Open("GameScene");
+        Game.Run("press D", "scroll 1", "wait 15.1");
+        Assert.Equal("", Game.Toast);
+    }
+
+    [Fact]
     public void TheDensityStopsAtItsLimits()
     {
         Game.Open("GameScene");
@@ -79,6 +87,14 @@ public class ScanTests
         Game.Put(3, 8.5f);
         Assert.Contains("Sound: collectible at (3.00, 1.00, 10.00), volume 1.0", Game.Said("hold W 0.4"));
         Assert.Equal(("Scanner size increased from 10 to 15!", null), (Game.Toast, GameObject.Find("DotSizeCollectible")));
+
+        // The second hit of a frame finds the first dot alone painted: 15 over the block's scale (2, 3).
+        int firstDot = -1, hits = 0;
+        Subscription<SpawnParticles> watch = EventBus.Subscribe<SpawnParticles>(e => firstDot = ++hits == 2 ? Pixels("BlockLeft").Concat(Pixels("BlockRight")).Count(p => p.a > 0) : firstDot);
+        Game.Put(0, 0);
+        Game.Run("press Mouse0");
+        EventBus.Unsubscribe(watch);
+        Assert.Equal(7 * 5, firstDot);
     }
 
     [Fact]
