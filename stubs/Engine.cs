@@ -63,13 +63,13 @@ namespace UnityEngine
                 Send(b, "Start");
             }
             if (Time.deltaTime > 0) { Physics.Step(Time.deltaTime); }
-            foreach (MonoBehaviour b in Active().Where(b => b.started).ToList()) { if (Runs(b)) { Send(b, "Update"); } }
+            SendToStarted("Update");
             foreach (Coroutine c in coroutines.ToList())
             {
                 if (c.owner.destroyed) { coroutines.Remove(c); }
                 else if (Runs(c.owner) && c.Due && !c.routine.MoveNext()) { coroutines.Remove(c); }
             }
-            foreach (MonoBehaviour b in Active().Where(b => b.started).ToList()) { if (Runs(b)) { Send(b, "LateUpdate"); } }
+            SendToStarted("LateUpdate");
             foreach (Object o in destroyQueue.ToList()) { DestroyNow(o); }
             destroyQueue.Clear();
             inFrame = false;
@@ -79,6 +79,12 @@ namespace UnityEngine
                 pendingScene = null;
                 LoadScene(name);
             }
+        }
+
+        /// <summary>The message to each started behaviour, passing over one that an earlier call destroyed or deactivated.</summary>
+        static void SendToStarted(string message)
+        {
+            foreach (MonoBehaviour b in Active()) { if (b.started && Runs(b)) { Send(b, message); } }
         }
 
         static bool Runs(MonoBehaviour b) => !b.destroyed && b.gameObject.activeInHierarchy;
