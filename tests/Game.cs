@@ -16,6 +16,14 @@ static class Game
         foreach (string command in commands) { Xunit.Assert.Null(Program.Run(command)); }
     }
 
+    /// <summary>Plays the commands while the watcher hears every event of type T.</summary>
+    public static void Watch<T>(System.Action<T> watcher, params string[] commands)
+    {
+        Subscription<T> watch = EventBus.Subscribe(watcher);
+        try { Run(commands); }
+        finally { EventBus.Unsubscribe(watch); }
+    }
+
     /// <summary>What the game wrote (sounds, log lines) while the commands played.</summary>
     public static string Said(params string[] commands)
     {

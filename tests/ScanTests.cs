@@ -73,10 +73,8 @@ public class ScanTests
         Assert.Equal(("Scanner strength increased from 4 to 6!", null), (Game.Toast, GameObject.Find("RayCountCollectible")));
 
         int hits = 0;
-        Subscription<DrawEvent> count = EventBus.Subscribe<DrawEvent>(e => hits += e.hits.Count);
         Game.Put(0, 0);
-        Game.Run("press Mouse0");
-        EventBus.Unsubscribe(count);
+        Game.Watch<DrawEvent>(e => hits += e.hits.Count, "press Mouse0");
         Assert.Equal(6, hits);
     }
 
@@ -90,10 +88,8 @@ public class ScanTests
 
         // The second hit of a frame finds the first dot alone painted: 15 over the block's scale (2, 3).
         int firstDot = -1, hits = 0;
-        Subscription<SpawnParticles> watch = EventBus.Subscribe<SpawnParticles>(e => firstDot = ++hits == 2 ? Pixels("BlockLeft").Concat(Pixels("BlockRight")).Count(p => p.a > 0) : firstDot);
         Game.Put(0, 0);
-        Game.Run("press Mouse0");
-        EventBus.Unsubscribe(watch);
+        Game.Watch<SpawnParticles>(e => firstDot = ++hits == 2 ? Pixels("BlockLeft").Concat(Pixels("BlockRight")).Count(p => p.a > 0) : firstDot, "press Mouse0");
         Assert.Equal(7 * 5, firstDot);
     }
 

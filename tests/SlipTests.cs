@@ -13,10 +13,8 @@ public class SlipTests
         Object.Destroy(GameObject.Find("BlockLeft").GetComponent<Renderer>());
         Game.Run("wait 0.1");
         int rightHits = 0;
-        Subscription<DrawEvent> count = EventBus.Subscribe<DrawEvent>(e => rightHits += e.hits.Count(h => h.collider.gameObject.name == "BlockRight"));
 
-        Game.Run("hold Mouse0 0.5");
-        EventBus.Unsubscribe(count);
+        Game.Watch<DrawEvent>(e => rightHits += e.hits.Count(h => h.collider.gameObject.name == "BlockRight"), "hold Mouse0 0.5");
 
         Assert.True(rightHits > 0);
         Assert.Equal(2 * rightHits, Game.Find<ParticleSystem>("Manager").emitted);
