@@ -116,8 +116,8 @@ public class DrawColors : MonoBehaviour
         {
             colorWidth = (int)Mathf.Max(colorWidth * (1f / t.localScale.x), 1);
             colorHeight = (int)Mathf.Max(colorHeight * (1f / t.localScale.y), 1);
-            pix.x = Mathf.Clamp(pix.x, 0, width / 3 - colorWidth + 1);
-            pix.y = Mathf.Clamp(pix.y, 0, height / 3 - colorHeight + 1);
+            pix.x = Mathf.Clamp(pix.x, 0, width / 3 - colorWidth);
+            pix.y = Mathf.Clamp(pix.y, 0, height / 3 - colorHeight);
         }
         else if (hit.normal.z < 0) //Back
         {
@@ -127,7 +127,7 @@ public class DrawColors : MonoBehaviour
             colorWidth = (int)Mathf.Max(colorWidth * (1f / t.localScale.x), 1);
             colorHeight = (int)Mathf.Max(colorHeight * (1f / t.localScale.y), 1);
             pix.x = Mathf.Clamp(pix.x, width * 2 / 3, width - colorWidth);
-            pix.y = Mathf.Clamp(pix.y, 0, height / 3 - colorHeight + 1);
+            pix.y = Mathf.Clamp(pix.y, 0, height / 3 - colorHeight);
         }
         else if (hit.normal.x < 0) //Left
         {
@@ -153,14 +153,14 @@ public class DrawColors : MonoBehaviour
             colorWidth = (int)Mathf.Max(colorWidth * (1f / t.localScale.x), 1);
             colorHeight = (int)Mathf.Max(colorHeight * (1f / t.localScale.z), 1);
             pix.x = Mathf.Clamp(pix.x, width / 3, width * 2 / 3 - colorWidth);
-            pix.y = Mathf.Clamp(pix.y, 0, height / 3 - colorHeight + 1);
+            pix.y = Mathf.Clamp(pix.y, 0, height / 3 - colorHeight);
         }
         else if (hit.normal.y < 0) //Bottom
         {
             pix.y += height / 3;
             colorWidth = (int)Mathf.Max(colorWidth * (1f / t.localScale.x), 1);
             colorHeight = (int)Mathf.Max(colorHeight * (1f / t.localScale.z), 1);
-            pix.x = Mathf.Clamp(pix.x, 0, width / 3 - colorWidth + 1);
+            pix.x = Mathf.Clamp(pix.x, 0, width / 3 - colorWidth);
             pix.y = Mathf.Clamp(pix.y, height / 3, height * 2 / 3 - colorHeight);
         }
 
