@@ -137,7 +137,7 @@ public class CastRays : MonoBehaviour
 
     private void _OnRayCountCollectiblePickup(RayCountCollectible rcc)
     {
-        EventBus.Publish(new ToastRequest("Scanner strength increased from " + RayCount + " to " + (RayCount + rcc.raycastsToAdd) + "!", new Color32(255, 255, 127, 255), false, 0));
+        EventBus.Publish(new ToastRequest("Scanner strength increased from " + RayCount + " to " + (RayCount + rcc.raycastsToAdd) + "!", new Color32(255, 255, 127, 255), false, KeyCode.None));
         this.RayCount += rcc.raycastsToAdd;
     }
 
@@ -150,7 +150,7 @@ public class CastRays : MonoBehaviour
 
         if (!scrolled)
         {
-            EventBus.Publish(new ToastRequest("Use Scroll Wheel to change scan density", new Color32(0, 127, 255, 255), false, 0));
+            EventBus.Publish(new ToastRequest("Use Scroll Wheel to change scan density", new Color32(0, 127, 255, 255), false, KeyCode.None));
         }
     }
 }

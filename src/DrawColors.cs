@@ -174,7 +174,7 @@ public class DrawColors : MonoBehaviour
     /// </summary>
     private void _OnDotSizeCollectiblePickup(DotSizeCollectible dsc)
     {
-        EventBus.Publish(new ToastRequest("Scanner size increased from " + dotWidth + " to " + (dotWidth + dsc.sizeIncrease) + "!", new Color32(255, 255, 127, 255), false, 0));
+        EventBus.Publish(new ToastRequest("Scanner size increased from " + dotWidth + " to " + (dotWidth + dsc.sizeIncrease) + "!", new Color32(255, 255, 127, 255), false, KeyCode.None));
         this.dotWidth += dsc.sizeIncrease;
         this.dotHeight += dsc.sizeIncrease;
     }

@@ -102,8 +102,8 @@ public class ToastRequest
         message = s; // The content of the text
         color = new Color32(0, 255, 127, 255); // The color of the text
         waitForKey = false; // Whether the text should wait on the key before closing
-        // KeyCode 0 is KeyCode.None; it is never waited on because waitForKey is false.
-        keyToWaitFor = 0; // If waitForKey is true, the key that unlocks the text and allows it to close
+        // KeyCode.None is never waited on because waitForKey is false.
+        keyToWaitFor = KeyCode.None; // If waitForKey is true, the key that unlocks the text and allows it to close
     }
 
 }
