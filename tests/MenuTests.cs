@@ -57,4 +57,14 @@ public class MenuTests
         Game.Run("type SensitivityText fast");
         Assert.Equal(("10.00", 10f), (text.text, GameUtilities.MouseSensitivity));
     }
+
+    [Fact]
+    public void TheSliderShowsTheSensitivityInForceInANewGame()
+    {
+        Game.Open("GameScene");
+
+        Game.Run("press Escape", "slide Sensitivity 7", "click MainMenu", "click Play", "press Escape");
+
+        Assert.Equal(7f, Game.Find<Slider>("Sensitivity").value);
+    }
 }

@@ -94,5 +94,16 @@ public class MoveTests
         Assert.Equal("5 30", Game.Near(platform.position.x, platform.position.z));
         Assert.Equal(Game.Near(platform.position.x), Game.Near(Game.Player.position.x));
     }
-}
 
+    [Fact]
+    public void APlayerBackAtTheSpawnCanStillTurn()
+    {
+        Game.Open("GameScene");
+
+        Game.Run("hold D 1.4", "wait 2", "look 22.5 0");
+
+        Transform player = GameObject.Find("Player").transform;
+        Assert.Equal(new Vector3(0, 1, 0), player.position);
+        Assert.Equal(new Vector3(1, 0, 0), player.forward);
+    }
+}

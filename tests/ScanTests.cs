@@ -104,4 +104,28 @@ public class ScanTests
         Game.Run("hold A 0.6", "hold D 0.6");
         Assert.Equal("", Game.Toast);
     }
+
+    [Fact]
+    public void AnUnpaintableHitDropsOnlyItself()
+    {
+        Game.Open("GameScene");
+        Object.Destroy(GameObject.Find("BlockLeft").GetComponent<Renderer>());
+        Game.Run("wait 0.1");
+        int rightHits = 0;
+
+        Game.Watch<DrawEvent>(e => rightHits += e.hits.Count(h => h.collider.gameObject.name == "BlockRight"), "hold Mouse0 0.5");
+
+        Assert.True(rightHits > 0);
+        Assert.Equal(2 * rightHits, Game.Find<ParticleSystem>("Manager").emitted);
+    }
+
+    [Fact]
+    public void ScansReachNoFurtherThanTheirDistance()
+    {
+        Game.Open("GameScene");
+
+        Game.Run("look 45 0", "hold Mouse0 0.5");
+
+        Assert.Equal(0, Program.Painted(Game.Find<Renderer>("BlockFar")));
+    }
 }
