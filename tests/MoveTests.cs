@@ -102,8 +102,7 @@ public class MoveTests
 
         Game.Run("hold D 1.4", "wait 2", "look 22.5 0");
 
-        Transform player = GameObject.Find("Player").transform;
-        Assert.Equal(new Vector3(0, 1, 0), player.position);
-        Assert.Equal(new Vector3(1, 0, 0), player.forward);
+        Assert.Equal(new Vector3(0, 1, 0), Game.Player.position);
+        Assert.Equal(new Vector3(1, 0, 0), Game.Player.forward);
     }
 }

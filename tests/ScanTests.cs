@@ -109,7 +109,7 @@ public class ScanTests
     public void AnUnpaintableHitDropsOnlyItself()
     {
         Game.Open("GameScene");
-        Object.Destroy(GameObject.Find("BlockLeft").GetComponent<Renderer>());
+        Object.Destroy(Game.Find<Renderer>("BlockLeft"));
         Game.Run("wait 0.1");
         int rightHits = 0;
 

@@ -20,6 +20,6 @@ public class StartTests
     {
         Program.Open("GameScene");
         Assert.StartsWith("Can't read \"hold W\"", Program.Run("hold W"));
-        Assert.Equal(new Vector3(0, 1, 0), GameObject.Find("Player").transform.position);
+        Assert.Equal(new Vector3(0, 1, 0), Game.Player.position);
     }
 }
